@@ -1,0 +1,20 @@
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
+
+namespace DCap.DCaseShape {
+    class Strategy : Base {
+        public override MsoAutoShapeType originalShapeType { get { return MsoAutoShapeType.msoShapeRectangle; } }    // behave as square
+        protected override string originalButtonIdMso { get { return "ShapeRectangle"; } }
+
+        public override void Draw(Selection selection) {
+            selection.ShapeRange.AutoShapeType = MsoAutoShapeType.msoShapeParallelogram;
+
+            selection.TextRange.Text = serialName.Create("Strategy: S");
+            ApplyDefaultTextRange(selection.TextRange);
+            ApplyDefaultTextFrame(selection.ShapeRange.TextFrame);
+            ApplyDefaultFillFormat(selection.ShapeRange.Fill);
+            ApplyDefaultLineFormat(selection.ShapeRange.Line);
+            ApplyTags(selection.ShapeRange.Tags, DCaseFile.TAG_KIND_NODE, "Strategy");
+        }
+    }
+}
