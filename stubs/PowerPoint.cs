@@ -122,7 +122,6 @@ namespace Microsoft.Office.Interop.PowerPoint {
     public class Shapes : IEnumerable {
         internal List<Shape> items = new List<Shape>();
         internal Slide slide;
-        internal bool inGroup;
 
         internal Shapes(Slide slide) {
             this.slide = slide;
@@ -218,7 +217,6 @@ namespace Microsoft.Office.Interop.PowerPoint {
         public Shape Group() {
             Shape group = shapes[0].parent.Add(MsoShapeType.msoGroup, MsoAutoShapeType.msoShapeMixed);
             group.GroupItems = new Shapes(group.parent.slide);
-            group.GroupItems.inGroup = true;
             Delete();
             foreach (Shape shape in shapes) {
                 shape.parent = group.GroupItems;
@@ -266,7 +264,7 @@ namespace Microsoft.Office.Interop.PowerPoint {
         public Shape EndConnectedShape { get { return Reach(end); } }
 
         private Shape Reach(Shape shape) {
-            if (connector.parent.inGroup && shape.parent != connector.parent) {
+            if (connector.parent != connector.parent.slide.Shapes && shape.parent != connector.parent) {
                 throw new COMException("the connected shape is outside of the connector's group");
             }
             return shape;
