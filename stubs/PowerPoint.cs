@@ -173,7 +173,7 @@ namespace Microsoft.Office.Interop.PowerPoint {
         public MsoAutoShapeType AutoShapeType;
         public float Left, Top, Width, Height;
         public readonly Tags Tags = new Tags();
-        public readonly TextFrame TextFrame = new TextFrame();
+        private TextFrame textFrame = new TextFrame();
         public readonly FillFormat Fill = new FillFormat();
         public readonly LineFormat Line = new LineFormat();
         public ConnectorFormat ConnectorFormat;  // a connector's only
@@ -185,6 +185,16 @@ namespace Microsoft.Office.Interop.PowerPoint {
             Name = String.Format("Shape {0}", id);
             Type = type;
             AutoShapeType = autoShapeType;
+        }
+
+        // a group holds no text of its own
+        public TextFrame TextFrame {
+            get {
+                if (Type == MsoShapeType.msoGroup) {
+                    throw new COMException("a group has no text frame");
+                }
+                return textFrame;
+            }
         }
     }
 

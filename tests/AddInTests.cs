@@ -41,6 +41,8 @@ namespace DCap.Tests {
             Shape node = module.GroupItems.Cast<Shape>().Single(shape => shape.Tags["DCASE_KIND"] == "DCASE_KIND_NODE");
             Assert.Equal("Module", node.Tags["DCASE_TYPE"]);
             Assert.StartsWith("Module: D", node.TextFrame.TextRange.Text);
+            Assert.Equal(MsoVerticalAnchor.msoAnchorTop, node.TextFrame.VerticalAnchor);
+            Assert.True(node.TextFrame.MarginTop > 0);
         }
 
         [Fact]

@@ -16,8 +16,8 @@ namespace DCap.DCaseShape {
             ApplyDefaultFillFormat(module.Fill);
             ApplyDefaultLineFormat(module.Line);
             ApplyTags(module.Tags, DCaseFile.TAG_KIND_GROUP, "Module");
-            module.TextFrame.VerticalAnchor = MsoVerticalAnchor.msoAnchorTop;
-            module.TextFrame.MarginTop = 0.1f * CENTI;
+            module.GroupItems[2].TextFrame.VerticalAnchor = MsoVerticalAnchor.msoAnchorTop;
+            module.GroupItems[2].TextFrame.MarginTop = 0.1f * CENTI;
         }
 
         private Shape CreateModule(Selection selection) {
