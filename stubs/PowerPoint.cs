@@ -173,7 +173,7 @@ namespace Microsoft.Office.Interop.PowerPoint {
         public MsoAutoShapeType AutoShapeType;
         public float Left, Top, Width, Height;
         public readonly Tags Tags = new Tags();
-        private TextFrame textFrame = new TextFrame();
+        private readonly TextFrame textFrame = new TextFrame();
         public readonly FillFormat Fill = new FillFormat();
         public readonly LineFormat Line = new LineFormat();
         public ConnectorFormat ConnectorFormat;  // a connector's only
