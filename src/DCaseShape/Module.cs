@@ -21,27 +21,27 @@ namespace DCap.DCaseShape {
         }
 
         private Shape CreateModule(Selection selection) {
-            Slide dNow = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
+            Slide slide = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
 
-            // create modul header
+            // create module header
             float top = selection.ShapeRange.Top;
             float left = selection.ShapeRange.Left;
-            float hTop = top + (float)(selection.ShapeRange.Height * 0.25);
+            float hBottom = top + (float)(selection.ShapeRange.Height * 0.25);
             float hRight = left + (float)(selection.ShapeRange.Width * 0.4);
             float[,] points = {
                               { left, top },
                               { hRight, top },
-                              { hRight, hTop },
-                              { left, hTop },
+                              { hRight, hBottom },
+                              { left, hBottom },
                               { left, top }
                               };
-            Shape hexagon = dNow.Shapes.AddPolyline(points);
-            Shape innerHexagon = dNow.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, selection.ShapeRange.Left, selection.ShapeRange.Top + hexagon.Height, selection.ShapeRange.Width, selection.ShapeRange.Height - hexagon.Height);
-            ApplyDefaultTextRange(innerHexagon.TextFrame.TextRange);
-            innerHexagon.TextFrame.TextRange.Text = serialName.Create("Module: D");
-            ApplyTags(innerHexagon.Tags, DCaseFile.TAG_KIND_NODE, "Module");
+            Shape header = slide.Shapes.AddPolyline(points);
+            Shape body = slide.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, selection.ShapeRange.Left, selection.ShapeRange.Top + header.Height, selection.ShapeRange.Width, selection.ShapeRange.Height - header.Height);
+            ApplyDefaultTextRange(body.TextFrame.TextRange);
+            body.TextFrame.TextRange.Text = serialName.Create("Module: D");
+            ApplyTags(body.Tags, DCaseFile.TAG_KIND_NODE, "Module");
 
-            return dNow.Shapes.Range(new string[] { hexagon.Name, innerHexagon.Name }).Group();
+            return slide.Shapes.Range(new string[] { header.Name, body.Name }).Group();
         }
     }
 }
