@@ -4,7 +4,7 @@ using Microsoft.Office.Interop.PowerPoint;
 
 namespace DCap.DCaseShape {
     class Module : Base {
-        private float CENTI = (float)28.346;
+        private float CENTI = 28.346f;
 
         public override MsoAutoShapeType originalShapeType { get { return MsoAutoShapeType.msoShapeRectangle; } }
         protected override string originalButtonIdMso { get { return "ShapeRectangle"; } }
