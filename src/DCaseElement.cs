@@ -46,7 +46,7 @@ namespace DCap {
                 string targetWarning = null;
 
                 // Connectors must be connected to an object on a slide, but does not need to be grouped.
-                if (connector.BeginConnected == Microsoft.Office.Core.MsoTriState.msoFalse) { // kidn of TriState
+                if (connector.BeginConnected == Microsoft.Office.Core.MsoTriState.msoFalse) { // kind of TriState
                     // the connector is not connected to an object
                     hasWarning = true;
                     sourceWarning = String.Format(Resources.FormatNoObject, "source");
@@ -68,7 +68,7 @@ namespace DCap {
                     }
                 }
 
-                if (connector.EndConnected == Microsoft.Office.Core.MsoTriState.msoFalse) { // not same as connector.EnConnected == false
+                if (connector.EndConnected == Microsoft.Office.Core.MsoTriState.msoFalse) { // not same as connector.EndConnected == false
                     // the connector is not connected to an object
                     hasWarning = true;
                     targetWarning = String.Format(Resources.FormatNoObject, "target");
